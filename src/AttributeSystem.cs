@@ -89,7 +89,7 @@ public class AttributeSystem : I_System {
         if (x [0] == (int)MoneySystem.MoneyType.Gold) {
             PlayerSystem.Instance.PayMoney (x [1], () => { maxHP_lv++; }, null);
         }
-        else if (x [1] == (int)MoneySystem.MoneyType.Diamond) {
+        else if (x [0] == (int)MoneySystem.MoneyType.Diamond) {
             PlayerSystem.Instance.PayRMB (x [1],()=> { maxHP_lv++; });
         }
         

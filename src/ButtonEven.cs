@@ -1,11 +1,5 @@
-using BayatGames.SaveGameFree;
-using BayatGames.SaveGameFree.Examples;
-using BayatGames.SaveGameFree.Serializers;
-using BayatGames.SaveGameFree.Types;
 using LitJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 /// <summary>
 /// Parameterless public handlers for UI button clicks, paired as Start on opening a screen and End

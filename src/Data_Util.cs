@@ -385,24 +385,21 @@ public static class Data_Util
         return false;
     }
     /// <summary>
-    /// This is a plain substring test, so id "1" is also reported present in "10,11".
+    /// Tests for the whole id in the comma-separated list, so id "1" is not found in "10,11".
     /// </summary>
     public static bool IsDiffcyltLevelStringID(string newid, string str)
     {
-        return str.Contains(newid);
+        return System.Array.IndexOf(str.Split(','), newid) >= 0;
     }
     /// <summary>
-    /// Removes ",newid" wherever it appears. A leading id gets a comma prefixed first, e.g. newid
-    /// "5" with "5,7" gives ",5,7" and then ",7". The substring matching also hits longer ids that
-    /// begin with newid.
+    /// Removes every whole newid from the comma-separated list, e.g. newid "5" with "5,57,7"
+    /// gives "57,7".
     /// </summary>
     public static string SaveDiffcyltLevelStringID(string newid, string str)
     {
-        if (str.StartsWith(newid))
-        {
-            str = "," + str;
-        }
-        return str.Replace("," + newid, string.Empty);
+        List<string> ids = new List<string>(str.Split(','));
+        ids.RemoveAll(s => s == newid);
+        return string.Join(",", ids.ToArray());
     }
 
     public static string GetDiffcyltLevelStringID(string dl)
@@ -565,7 +562,7 @@ public static class Data_Util
             return chengjiuIds_;
         }
     }
-    static Data_chengjiu GetChengjiu(string id)
+    public static Data_chengjiu GetChengjiu(string id)
     {
         if (chengjiuDic_.ContainsKey(id))
         {

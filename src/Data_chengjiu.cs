@@ -18,9 +18,8 @@ public class Data_chengjiu  {
 
     public string GetSaveKey()
     {
-        // This returns the same constant key for every instance and does not use id or
-        // SAVE_KEY_START_.
-        return "chengjiu_id";
+        // Each achievement saves under its own key, e.g. "chengjiu_1001".
+        return SAVE_KEY_START_ + id;
     }
 
     public string id

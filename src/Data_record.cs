@@ -107,6 +107,10 @@ public class Data_record {
 			// 0 to match.
 			hasTipClassicOpenLevelEnd_ = PlayerPrefs.GetInt(isTipClassicOpenKey) == 1;
 		}
+		const string isTipClassicMainlevelKey = "Data_record_tip_classic_mainlevel";
+		if(PlayerPrefs.HasKey(isTipClassicMainlevelKey)) {
+			hasTipClassicOpenMainlevel_ = PlayerPrefs.GetInt(isTipClassicMainlevelKey) == 1;
+		}
 		const string isTipOutlastOpenKey = "Data_recordisTipOutlastOpen";
 		if(PlayerPrefs.HasKey(isTipOutlastOpenKey)) {
 			hasTipOutlastOpenLevelEnd_ = PlayerPrefs.GetInt(isTipOutlastOpenKey) == 1;

@@ -1,4 +1,3 @@
-using GX;
 using UnityEngine;
 
 public class MyPlayTween : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GX;
 
 /// <summary>
 /// In-app store panel; Show and OnClickBack only animate it in and out, so the object and its

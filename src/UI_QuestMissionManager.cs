@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rennevo.GlobalEventID;
 
 /// <summary>
 /// Quest panel with a single Instance. isChengjiu chooses between the achievement list and the

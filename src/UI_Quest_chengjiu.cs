@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Achievement row whose id is set by the panel. RefreshUI has an empty body.
+/// Achievement row whose id is set by the panel. RefreshUI shows the achievement on the row's
+/// label.
 /// </summary>
 public class UI_Quest_chengjiu : MonoBehaviour {
 
@@ -14,6 +15,7 @@ public class UI_Quest_chengjiu : MonoBehaviour {
 	
 	
 	public void RefreshUI(){
-		
+		Data_chengjiu data = Data_Util.GetChengjiu(id);
+		GameUlti.TrySetLabel(this, GetComponent<UI_Quest_Mission>().label_missiontip, data.name + ":" + data.des);
 	}
 }
