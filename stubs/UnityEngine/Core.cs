@@ -227,7 +227,7 @@ namespace UnityEngine {
 			var all = new List<MethodInfo>();
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				all.AddRange(t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition));
-			m = all.FirstOrDefault(x => x.GetParameters().Length == argc) ?? (argc < 0 ? null : all.FirstOrDefault());
+			m = all.FirstOrDefault(x => x.GetParameters().Length == argc) ?? all.FirstOrDefault();
 			return cache[(type, name, argc)] = m;
 		}
 		internal static object Call(MonoBehaviour mb, string name) {
