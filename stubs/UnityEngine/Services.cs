@@ -187,7 +187,6 @@ namespace UnityEngine {
 			bool paid = payPaid; payPaid = false;
 			GameObject.Find("AD")?.SendMessage(paid ? "buySuccess" : "buyFail", paid ? "paid" : "unpaid");
 		}
-		public T CallStatic<T>(string methodName, params object[] args) { CallStatic(methodName, args); return default; }
 		public void Dispose() { }
 	}
 
@@ -199,7 +198,6 @@ namespace UnityEngine {
 	}
 	public class LocalUser {
 		public bool authenticated => false;
-		public void Authenticate(Action<bool> callback) => callback?.Invoke(false);
 	}
 }
 

@@ -17,9 +17,17 @@ public abstract unsafe class GameTest
         PlayerPrefs.DeleteAll();
         AndroidJavaClass.Calls.Clear();
         Social.Reports.Clear();
+        Restart();
+        UnityEngine.Random.InitState(1);
+    }
+
+    /// <summary>
+    /// A new launch over the same PlayerPrefs: empty scene, static state as at launch.
+    /// </summary>
+    protected static void Restart()
+    {
         Host.NewScene("Main_level");
         ResetStatics();
-        UnityEngine.Random.InitState(1);
         GameScene.RegisterPrefabs();
     }
 
