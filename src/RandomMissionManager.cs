@@ -41,14 +41,15 @@ public class RandomMissionManager
     }
 
     /// <summary>
-    /// A random mission that no slot holds yet.
+    /// A random mission that no slot holds yet, among those GerEndlessMission reads back, so it
+    /// keeps its slot after a restart.
     /// </summary>
     Data_QuestMission NewMission()
     {
-        Data_QuestMission m = Data_Util.GetRandomEndlessMission();
-        while (endlessMissionDatas.Exists(d => d != null && d.id == m.id))
+        Data_QuestMission m = null;
+        while (m == null || endlessMissionDatas.Exists(d => d != null && d.id == m.id))
         {
-            m = Data_Util.GetRandomEndlessMission();
+            m = Data_Util.GerEndlessMission(Data_Util.GetRandomEndlessMission().id);
         }
         return m;
     }
