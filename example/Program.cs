@@ -52,9 +52,8 @@ public static class Program
         UI_QuestMissionManager.ShowQuestPanel(level.uiRoot.transform);
         Host.Run(4f);
         ShowMissions();
-        // Each claim costs 2 diamonds; the store can't sell any here (the SDK stand-in answers
-        // unpaid), so the player is given 6.
-        PlayerSystem.Instance.moneySys.Dim += 6;
+        // Each claim costs 2 diamonds; the player has none and the store can't sell any here (the
+        // SDK stand-in answers unpaid), so the store opens and the missions stay unclaimed.
         for (int i = 0; i < 3; i++)
         {
             Host.Run(i == 0 ? 0.1f : 2f);
@@ -63,6 +62,7 @@ public static class Program
             {
                 Console.WriteLine("  claim: " + sure.info.text);
                 sure.OnClickOK();
+                Console.WriteLine("  short of diamonds, store open: " + level.store.isShow);
             }
         }
         Host.Run(1.5f);

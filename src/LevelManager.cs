@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Runs a level: after init, the first tap starts the battle; while playing, the run meter follows
-/// the climber's height above "StartGame"; reaching "End" completes the level.
+/// the climber's height above "StartGame"; reaching "End" completes the level, and in an endless
+/// level a death not revived does.
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
@@ -144,10 +145,16 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The climber died and was not revived.
+    /// The climber died and was not revived. An endless level has no "End": its run completes
+    /// here, as reaching "End" completes other levels.
     /// </summary>
     public void GameOver()
     {
+        if (levelType == LevelType.endless)
+        {
+            LevelComplete();
+            return;
+        }
         gameState = (int)State.GameOver;
         Data_RecordLevel.Instance.isOver = true;
         Debug.Log("游戏结束:" + levelID);

@@ -118,6 +118,7 @@ public class LockRock : MonoBehaviour
 
                 GameCenter.JITUI2();
                 target.position = new Vector3(0f, 1000f, 0f);
+                i = false;
 
                 spNum.GetComponent<TweenScale>().ResetToBeginning();
                 spNum.GetComponent<TweenScale>().Play();

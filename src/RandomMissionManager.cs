@@ -41,17 +41,14 @@ public class RandomMissionManager
     }
 
     /// <summary>
-    /// A random mission that no slot holds yet, among those GerEndlessMission reads back, so it
-    /// keeps its slot after a restart.
+    /// A random mission that no slot holds yet, among those GerEndlessMission reads back
+    /// (GetAllDataQuestMission holds exactly those), so it keeps its slot after a restart.
     /// </summary>
     Data_QuestMission NewMission()
     {
-        Data_QuestMission m = null;
-        while (m == null || endlessMissionDatas.Exists(d => d != null && d.id == m.id))
-        {
-            m = Data_Util.GerEndlessMission(Data_Util.GetRandomEndlessMission().id);
-        }
-        return m;
+        List<string> ids = new List<string>(Data_Util.GetAllDataQuestMission().Keys);
+        ids.RemoveAll(id => endlessMissionDatas.Exists(d => d != null && d.id == id));
+        return Data_Util.GerEndlessMission(ids[Random.Range(0, ids.Count)]);
     }
 
     void Save()

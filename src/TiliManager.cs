@@ -90,10 +90,15 @@ public class TiliManager
     }
 
     /// <summary>
-    /// One point for 100 gold; short of gold, the not-enough-money pop-up opens.
+    /// One point for 100 gold; short of gold, the not-enough-money pop-up opens. At full stamina
+    /// nothing is bought.
     /// </summary>
     public void BuyTili()
     {
+        if (CurTili >= MaxTili)
+        {
+            return;
+        }
         PlayerSystem.Instance.PayMoney(100, () => { CurTili++; }, UI_NoEnoughM.CreateInstance);
     }
 

@@ -52,6 +52,32 @@ public class LevelTests : LevelPlayTest
         Assert.Equal(2, Data_record.Instance.singlelevel_sprite);
     }
 
+    [Fact]
+    public void EndlessLevel_DeathNotRevivedCompletesTheRun()
+    {
+        PlayerPrefs.SetString(RandomMissionManager.KEY, "2001,4001,1001");
+        L = GameScene.BuildLevel();
+        L.levelManager.levelType = LevelType.endless;
+        L.levelGo.transform.Find("End").gameObject.SetActive(false);
+        L.Activate();
+        Host.Run(0.2f);
+        int gold = PlayerSystem.Instance.moneySys.Gold;
+        Tap();
+        for (int i = 0; i < 3; i++) L.Hit(L.rock);
+        L.Climb(40);
+        Step();
+        var dead = N("dead");
+        A<MeDead02>(dead);
+        On(dead);
+        Step();
+        Enter(dead);
+        Assert.Equal((int)LevelManager.State.LevelComplete, L.levelManager.gameState);
+        Assert.Equal(gold + Rec.curGetGoldNum, PlayerSystem.Instance.moneySys.Gold);
+        Assert.Equal(2, Data_record.Instance.endless_sprite);
+        Assert.Equal(20, Data_Util.GerEndlessMission("2001").GetCur());
+        Assert.Equal(2, Data_Util.GerEndlessMission("4001").GetCur());
+    }
+
     UILabel Label<T>() where T : Component
     {
         var l = GameScene.Label(L.uiRoot, typeof(T).Name);
@@ -69,7 +95,8 @@ public class LevelTests : LevelPlayTest
         var sprite = Label<UIShowSelectSprite>();
         var meter = Label<UI_RunMeter>();
         var rate = Label<UI_RunRate>();
-        PlayerSystem.Instance.isDoubleGold = true;
+        AndroidJavaClass.AnswerNextPayPaid();
+        L.ad.GetComponent<AD>().Pay("3");
         int before = PlayerSystem.Instance.moneySys.Gold;
         Tap();
         for (int i = 0; i < 3; i++) L.Hit(L.rock);
@@ -165,11 +192,11 @@ public class LevelTests : LevelPlayTest
         Assert.Equal(y - 3, Spider.position.y, 3);
         Assert.Equal(2, Rec.curGetSpriteNum);
         Assert.Equal(1, Rec.breakNitNum);
-        Assert.Equal(1000f, GRM.instance.ui_jingdu.position.y);
         Assert.Equal(0f, L.uiRoot.transform.Find("Sprit/anm/EatNum").GetComponent<TweenScale>().tweenFactor);
         Assert.Equal(0.4f, Time.timeScale);
         Step();
         Assert.False(L.rock);
+        Assert.Equal(1000f, GRM.instance.ui_jingdu.position.y);
         Assert.NotNull(GameObject.Find("BreakEff(Clone)"));
     }
 

@@ -202,6 +202,9 @@ public class PurchaseTests : GameTest
         ui.BuyForever();
         Assert.True(PlayerSystem.Instance.isWuXianTi);
         Assert.Equal(6, TiliManager.Instance.CurTili);
+        ui.Use100();
+        Assert.Null(UI_NoEnoughM.Instance);
+        Assert.Equal(6, TiliManager.Instance.CurTili);
         ui.Hide();
         Host.Run(0.2f);
         Assert.True(ui == null);

@@ -106,6 +106,15 @@ public class QuestTests : GameTest
         Run(1, 0);
         Assert.True(Missions[0].CanFinish());
         Assert.Equal(199, Missions[0].LastCur());
+        var log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        for (int i = 0; i < 10; i++) RandomMissionManager.Instance.ResetMission(false, 2);
+        var ids = Missions.Select(m => m.id).ToArray();
+        Assert.Equal(3, ids.Distinct().Count());
+        Restart();
+        RandomMissionManager.CreateInstance();
+        Assert.Equal(ids, Missions.Select(m => m.id));
+        Assert.DoesNotContain("ERROR", log.ToString());
     }
 
     [Fact]
@@ -205,12 +214,13 @@ public class QuestTests : GameTest
         Assert.Equal(3, Lit(l));
         Host.Run(2.5f);
         Assert.Equal(2, Lit(l));
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<Animation>().Where(a => a.name.StartsWith("outEgg")));
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Animation>(), a => a.name.StartsWith("outEgg"));
         Assert.Equal("1", ui.label_fen.text);
         Assert.Matches("^0[1-5]$", ui.label_miao.text);
         Tap();
         Assert.Equal(2, TiliManager.Instance.CurTili);
-        TiliManager.SetWuxianTili();
+        AndroidJavaClass.AnswerNextPayPaid();
+        l.ad.GetComponent<AD>().Pay("2");
         Host.Step();
         Assert.Equal(6, Lit(l));
     }
