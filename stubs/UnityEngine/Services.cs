@@ -178,7 +178,7 @@ namespace UnityEngine {
 	public class AndroidJavaClass : IDisposable {
 		public static readonly List<string> Calls = new List<string>();
 		static bool payPaid;
-		public static void AnswerNextPayPaid() => payPaid = true;
+		public static void AnswerNextPayPaid(bool paid = true) => payPaid = paid;
 		public readonly string className;
 		public AndroidJavaClass(string className) { this.className = className; }
 		public void CallStatic(string methodName, params object[] args) {

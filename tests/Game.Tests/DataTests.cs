@@ -6,9 +6,13 @@ using Xunit;
 
 public class DataTests : GameTest
 {
+    /// <summary>
+    /// The wallet, with the store's AD object started so that a test can buy.
+    /// </summary>
     static MoneySystem Wallet()
     {
-        PlayerSystem.CreateInstance();
+        GameScene.Node("AD").AddComponent<AD>().gameObject.SetActive(true);
+        Host.Run(0.2f);
         return PlayerSystem.Instance.moneySys;
     }
 
@@ -234,7 +238,7 @@ public class DataTests : GameTest
     {
         var wallet = Wallet();
         var att = PlayerSystem.Instance.attributeSys;
-        wallet.Gold = 3000;
+        Buy("6");
         att.Lvup_hp();
         att.Lvup_range();
         Assert.Equal((2, 1, 1000), (att.maxHP_lv, att.range_lv, wallet.Gold));
@@ -250,14 +254,14 @@ public class DataTests : GameTest
         var wallet = Wallet();
         var att = PlayerSystem.Instance.attributeSys;
         att.maxHP_lv = att.range_lv = att.chongpo_lv = 4;
+        Buy("7", "7", "7", "7", "7");
         for (int i = 0; i < 2; i++)
         {
-            wallet.Gold = 15000 + 10000 + 16000;
             att.Lvup_hp();
             att.Lvup_range();
             att.Lvup_chongpo();
             Assert.Equal((5, 5, 5), (att.maxHP_lv, att.range_lv, att.chongpo_lv));
-            Assert.Equal(i * 41000, wallet.Gold);
+            Assert.Equal(5 * 18000 - (15000 + 10000 + 16000), wallet.Gold);
         }
     }
 

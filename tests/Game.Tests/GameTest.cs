@@ -16,6 +16,7 @@ public abstract unsafe class GameTest
     {
         PlayerPrefs.DeleteAll();
         AndroidJavaClass.Calls.Clear();
+        AndroidJavaClass.AnswerNextPayPaid(false);
         Social.Reports.Clear();
         Restart();
         UnityEngine.Random.InitState(1);
@@ -53,6 +54,19 @@ public abstract unsafe class GameTest
         level.Activate();
         Host.Run(0.2f);
         return level;
+    }
+
+    /// <summary>
+    /// Buys each product as a player does, through the AD object in the scene: the SDK stand-in
+    /// answers paid.
+    /// </summary>
+    protected static void Buy(params string[] ids)
+    {
+        foreach (var id in ids)
+        {
+            AndroidJavaClass.AnswerNextPayPaid();
+            UnityEngine.Object.FindObjectOfType<AD>().Pay(id);
+        }
     }
 
     protected static void Tap()

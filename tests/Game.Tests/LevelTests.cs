@@ -95,8 +95,7 @@ public class LevelTests : LevelPlayTest
         var sprite = Label<UIShowSelectSprite>();
         var meter = Label<UI_RunMeter>();
         var rate = Label<UI_RunRate>();
-        AndroidJavaClass.AnswerNextPayPaid();
-        L.ad.GetComponent<AD>().Pay("3");
+        Buy("3");
         int before = PlayerSystem.Instance.moneySys.Gold;
         Tap();
         for (int i = 0; i < 3; i++) L.Hit(L.rock);

@@ -148,12 +148,11 @@ public class PurchaseTests : GameTest
     {
         Shop();
         Tili(3);
-        M.Gold = 99;
         TiliManager.Instance.BuyTili();
         var pop = UI_NoEnoughM.Instance;
         Assert.Same(GameObject.Find("UI Root").transform, pop.transform.parent);
         Assert.Equal(0.6f, pop.transform.localScale.x);
-        Assert.Equal((99, 3), (M.Gold, TiliManager.Instance.CurTili));
+        Assert.Equal((0, 3), (M.Gold, TiliManager.Instance.CurTili));
         bool cancelled = false;
         pop.onCancel = () => cancelled = true;
         pop.No();
@@ -166,7 +165,7 @@ public class PurchaseTests : GameTest
     public void J13_NoEnoughSprit()
     {
         Shop();
-        M.Dim = 15;
+        Buy("4");
         UI_NoEnoughSprit.CreateInstance();
         var pop = UI_NoEnoughSprit.Instance;
         bool paid = false;
@@ -177,7 +176,7 @@ public class PurchaseTests : GameTest
         pop.Store();
         Host.Step();
         Assert.True(paid);
-        Assert.Equal(5, M.Dim);
+        Assert.Equal(90, M.Dim);
         Assert.Null(UI_NoEnoughSprit.Instance);
     }
 
@@ -186,8 +185,7 @@ public class PurchaseTests : GameTest
     {
         Shop();
         Tili(3);
-        M.Gold = 100;
-        M.Dim = 1;
+        Buy("6", "4");
         var ui = UIBuyTili.GetOrCreateIntance();
         Host.Run(1);
         ui.Show();
@@ -197,7 +195,7 @@ public class PurchaseTests : GameTest
         UIAreSure.GetInstance().OnClickCancel();
         ui.WatchVideo();
         Sure();
-        Assert.Equal((0, 0, 5), (M.Gold, M.Dim, TiliManager.Instance.CurTili));
+        Assert.Equal((2900, 99, 5), (M.Gold, M.Dim, TiliManager.Instance.CurTili));
         AndroidJavaClass.AnswerNextPayPaid();
         ui.BuyForever();
         Assert.True(PlayerSystem.Instance.isWuXianTi);
@@ -220,7 +218,7 @@ public class PurchaseTests : GameTest
             ("6", 3000, 0, "x"), ("7", 18000, 0, "x"), ("8", 8000, 60, "x"), ("2", 0, 0, "xw"), ("3", 0, 0, "xwd"), ("9", 0, 0, "xwd") })
         {
             int g = M.Gold, d = M.Dim;
-            ad.SaveFaFangDaoJu(id);
+            Buy(id);
             Assert.Equal((id, gold, dim, owned), (id, M.Gold - g, M.Dim - d, (p.isXinShouLiBao ? "x" : "") + (p.isWuXianTi ? "w" : "") + (p.isDoubleGold ? "d" : "")));
         }
         Assert.Equal(6, TiliManager.Instance.CurTili);
@@ -230,11 +228,10 @@ public class PurchaseTests : GameTest
     public void Unpaid_LeavesWalletAsItWas()
     {
         Shop();
-        M.Gold = 7;
         foreach (var b in new[] { "DoubleGold", "A", "B", "C", "D", "E", "F", "G" }) Click(b);
         Host.Step();
         Assert.Equal("36745182", string.Concat(Calls("pay:").Select(c => c.Split(',')[1])));
-        Assert.Equal((7, 0), (M.Gold, M.Dim));
+        Assert.Equal((0, 0), (M.Gold, M.Dim));
         var p = PlayerSystem.Instance;
         Assert.False(p.isDoubleGold || p.isWuXianTi || p.isXinShouLiBao);
         Assert.False(PlayerPrefs.HasKey("produce3"));
@@ -268,7 +265,6 @@ public class PurchaseTests : GameTest
     {
         Shop();
         Tili(3);
-        M.Dim = 9;
         bool paid = false;
         UI_NoEnoughSprit.CreateInstance();
         var sp = UI_NoEnoughSprit.Instance;
@@ -278,8 +274,7 @@ public class PurchaseTests : GameTest
         Sure();
         Assert.False(sp == null);
         sp.Store();
-        Assert.Equal(9, M.Dim);
-        M.Dim = 0;
+        Assert.Equal(0, M.Dim);
         UIBuyTili.GetOrCreateIntance().WatchVideo();
         Sure();
         UI_NoEnoughM.CreateInstance();
@@ -293,7 +288,7 @@ public class PurchaseTests : GameTest
     public void NoEnoughSprit_TimeGate()
     {
         Shop();
-        M.Dim = 30;
+        Buy("4");
         int opened = 0;
         UI_NoEnoughSprit Open()
         {

@@ -45,12 +45,12 @@ public class QuestTests : GameTest
         }
         Assert.Equal("0/" + Missions[0].GetNum(), rows[0].bar.label_tip.text);
 
-        Money.Dim = 3;
+        Buy("4");
         var old = Missions[0].id;
         rows[0].ResetMission(false);
         OK();
         Host.Run(0.3f);
-        Assert.Equal(1, Money.Dim);
+        Assert.Equal(98, Money.Dim);
         Assert.NotEqual(old, Missions[0].id);
         Assert.StartsWith(Missions[0].id + ",", PlayerPrefs.GetString("RandomMissionManager"));
         Assert.Equal(Localization.Get(Missions[0].Des), rows[0].label_missiontip.text);
@@ -76,7 +76,7 @@ public class QuestTests : GameTest
         Host.Run(0.6f);
         Assert.Equal("100/100", bar.text);
         int gold = Money.Gold;
-        Money.Dim = 4;
+        Buy("4");
         OK();
         Assert.Equal(gold + 100, Money.Gold);
         Assert.NotEqual("2001", Missions[0].id);
@@ -84,7 +84,7 @@ public class QuestTests : GameTest
         Host.Run(2f);
         OK();
         Assert.Equal(gold + 200, Money.Gold);
-        Assert.Equal(0, Money.Dim);
+        Assert.Equal(96, Money.Dim);
         Assert.Equal("3001", Missions[1].id);
         Assert.NotEqual("1001", Missions[2].id);
     }
@@ -153,14 +153,14 @@ public class QuestTests : GameTest
     {
         var l = StartLevel();
         l.levelGo.AddComponent<RebornManager>();
-        Money.Gold = 500;
+        Buy("6");
         var me = Kill(l);
         Assert.Equal("500", UIReborn.Instance.label_cost.text);
         Assert.True(UIReborn.Instance.go_ad.activeSelf);
         UIReborn.Instance.OnClickPay();
         Host.Step();
         Assert.Null(UIReborn.Instance);
-        Assert.Equal(0, Money.Gold);
+        Assert.Equal(2500, Money.Gold);
         Assert.False(me.isDead);
         Assert.Equal(PlayerSystem.Instance.attributeSys.getMaxHP(), me.hp);
         Kill(l);
@@ -173,12 +173,12 @@ public class QuestTests : GameTest
     {
         var l = StartLevel();
         var rm = l.levelGo.AddComponent<RebornManager>();
-        Money.Dim = 3;
+        Buy("4");
         var me = Kill(l);
         UIReborn.Instance.OnClickAD();
         OK();
         Assert.False(me.isDead);
-        Assert.Equal(0, Money.Dim);
+        Assert.Equal(97, Money.Dim);
         rm.CheckReborn();
         Assert.False(UIReborn.Instance.go_ad.activeSelf);
     }
@@ -219,8 +219,7 @@ public class QuestTests : GameTest
         Assert.Matches("^0[1-5]$", ui.label_miao.text);
         Tap();
         Assert.Equal(2, TiliManager.Instance.CurTili);
-        AndroidJavaClass.AnswerNextPayPaid();
-        l.ad.GetComponent<AD>().Pay("2");
+        Buy("2");
         Host.Step();
         Assert.Equal(6, Lit(l));
     }
