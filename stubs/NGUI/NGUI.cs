@@ -1,6 +1,5 @@
 // Stand-in for the NGUI user-interface kit: only the members the game scripts use, written
 // small and plain so the scripts compile and run against the UnityEngine stand-in.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIRoot : MonoBehaviour { }
@@ -8,7 +7,7 @@ public class UIRoot : MonoBehaviour { }
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public float alpha { get { return color.a; } set { color.a = value; } }
+    public float alpha { set { color.a = value; } }
 }
 
 public class UILabel : UIWidget { public string text = ""; }
@@ -26,7 +25,7 @@ public class UISlider : MonoBehaviour
     public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
 }
 
-public class UIButton : MonoBehaviour { public bool isEnabled = true; }
+public class UIButton : MonoBehaviour { }
 
 public class UIEventListener : MonoBehaviour
 {
@@ -214,7 +213,7 @@ public class TweenColor : UITweener
 
 public class UICenterOnChild : MonoBehaviour { public GameObject centeredObject; }
 
-public class SpringPanel : MonoBehaviour { public Vector3 target; }
+public class SpringPanel : MonoBehaviour { }
 
 public static class NGUITools
 {
@@ -222,13 +221,6 @@ public static class NGUITools
     {
         GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
         go.name = prefab.name;
-        Attach(parent, go);
-        return go;
-    }
-
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject("GameObject");
         Attach(parent, go);
         return go;
     }
@@ -254,53 +246,9 @@ public static class NGUITools
 
 public static class Localization
 {
-    static Dictionary<string, string> table;
-
-    // The entry from the "Localization" TextAsset (CSV "KEY,Text", header first), else the key.
+    // The key itself: no "Localization" TextAsset ships.
     public static string Get(string key)
     {
-        if (key == null) return key;
-        if (table == null) Load();
-        string v;
-        if (table != null && table.TryGetValue(key, out v)) return v;
         return key;
-    }
-
-    static void Load()
-    {
-        TextAsset asset = Resources.Load<TextAsset>("Localization");
-        if (asset == null || asset.text == null) return;
-        Dictionary<string, string> d = new Dictionary<string, string>();
-        string[] lines = asset.text.Split('\n');
-        for (int i = 1; i < lines.Length; i++)
-        {
-            List<string> f = SplitCsv(lines[i].TrimEnd('\r'));
-            if (f.Count < 2 || f[0].Length == 0) continue;
-            d[f[0]] = f[1];
-        }
-        table = d;
-    }
-
-    // Splits one CSV line; quoted fields may hold commas and doubled quotes.
-    static List<string> SplitCsv(string line)
-    {
-        List<string> fields = new List<string>();
-        System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        bool quoted = false;
-        for (int i = 0; i < line.Length; i++)
-        {
-            char ch = line[i];
-            if (quoted)
-            {
-                if (ch != '"') sb.Append(ch);
-                else if (i + 1 < line.Length && line[i + 1] == '"') { sb.Append('"'); i++; }
-                else quoted = false;
-            }
-            else if (ch == '"') quoted = true;
-            else if (ch == ',') { fields.Add(sb.ToString()); sb.Length = 0; }
-            else sb.Append(ch);
-        }
-        fields.Add(sb.ToString());
-        return fields;
     }
 }

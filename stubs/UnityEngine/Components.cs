@@ -14,7 +14,6 @@ namespace UnityEngine {
 			foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
 			mainTextureOffset = source.mainTextureOffset;
 		}
-		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : new Color(0, 0, 0, 0);
 		public void SetColor(string propertyName, Color c) => colors[propertyName] = c;
 	}
@@ -25,28 +24,22 @@ namespace UnityEngine {
 		public int sortingOrder;
 		Material mat;
 		[NonSerialized] Renderer matOwner;
-		public Material sharedMaterial { get => mat; set { mat = value; matOwner = null; } }
 		public Material material {
 			get { if (matOwner != this) { mat = mat != null ? new Material(mat) { name = mat.name + " (Instance)" } : new Material(); matOwner = this; } return mat; }
-			set => sharedMaterial = value;
 		}
 	}
 	public class SpriteRenderer : Renderer { public Color color = Color.white; public Sprite sprite; }
 	public class MeshRenderer : Renderer { }
 	public class ParticleSystemRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public float time = 5; }
+	public class TrailRenderer : Renderer { }
 	public class LineRenderer : Renderer {
 		Vector3[] points = new Vector3[2];
-		public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
 		public void SetPosition(int index, Vector3 position) => points[index] = position;
 		public Vector3 GetPosition(int index) => points[index];
 	}
 
 	public class ParticleSystem : Component {
 		public float emissionRate = 10;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 
 	public class Rigidbody2D : Component {
@@ -54,26 +47,18 @@ namespace UnityEngine {
 		public float mass = 1, gravityScale = 1, drag;
 		public void AddForce(Vector2 force) => velocity += force / mass * Time.fixedDeltaTime;
 	}
-	public class Collider2D : Behaviour {
-		public bool isTrigger;
-	}
+	public class Collider2D : Behaviour { }
 	public class BoxCollider2D : Collider2D { }
 	public class EdgeCollider2D : Collider2D { }
 	public class Collision2D {
 		public Collision2D(GameObject other) {
 			gameObject = other; transform = other.transform;
-			collider = other.GetComponent<Collider2D>(); rigidbody = other.GetComponent<Rigidbody2D>();
 		}
 		public GameObject gameObject { get; }
 		public Transform transform { get; }
-		public Collider2D collider { get; }
-		public Rigidbody2D rigidbody { get; }
 	}
 
-	public class AudioClip : Object { public float length; }
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
-		public bool loop, mute;
 		public float pitch = 1, volume = 1;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
@@ -115,7 +100,6 @@ namespace UnityEngine {
 			s.enabled = true; s.time = 0;
 			return true;
 		}
-		public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0; } }
 		internal override void Tick(float dt) {
 			foreach (var s in states.Where(s => s.enabled)) {
 				s.time += dt * s.speed;
@@ -126,19 +110,12 @@ namespace UnityEngine {
 	}
 	public class Animator : Behaviour {
 		public readonly List<string> triggers = new List<string>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetTrigger(string name) => triggers.Add(name);
-		public void ResetTrigger(string name) { }
-		public void SetBool(string name, bool value) => bools[name] = value;
-		public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 	}
 
 	public class Camera : Behaviour {
-		public bool orthographic = true;
 		public float orthographicSize = 5;
-		float? aspectSet;
-		public float aspect { get => aspectSet ?? Screen.width / (float)Screen.height; set => aspectSet = value; }
-		public static Camera main => Host.SceneComponents(false).OfType<Camera>().FirstOrDefault(c => c.on && c.go.tag == "MainCamera");
+		public float aspect { get => Screen.width / (float)Screen.height; }
 		public Vector3 WorldToScreenPoint(Vector3 p) {
 			var c = transform.position; float h = orthographicSize, w = h * aspect;
 			return new Vector3((p.x - c.x + w) / (2 * w) * Screen.width, (p.y - c.y + h) / (2 * h) * Screen.height, p.z - c.z);

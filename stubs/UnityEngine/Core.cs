@@ -25,30 +25,26 @@ namespace UnityEngine {
 
 		public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, default, default);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, null, true, position, rotation);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false, default, default);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 		internal Object CloneRaw() { var o = this is Material mt ? new Material(mt) : (Object)MemberwiseClone(); o.id = 0; o.name = name + "(Clone)"; return o; }
 
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) { if (obj) Host.QueueDestroy(obj, Time.t + t); }
-		public static void DestroyImmediate(Object obj) => Host.DestroyNow(obj);
-		public static void DontDestroyOnLoad(Object obj) { var g = obj as GameObject ?? (obj as Component)?.gameObject; if (g) g.dontDestroyOnLoad = true; }
+		// Nothing to keep: no scene is loaded over another here, each the host starts is new.
+		public static void DontDestroyOnLoad(Object obj) { }
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object => Host.SceneComponents(false).OfType<T>().ToArray();
 	}
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> comps = new List<Component>();
-		internal bool isAsset, dontDestroyOnLoad;
+		internal bool isAsset;
 		bool active = true;
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false) { foreach (var t in components) AddComponent(t); }
 		internal GameObject(string name, bool asset) {
 			this.name = name; isAsset = asset;
 			var tr = new Transform(); tr.go = this; comps.Add(tr);
@@ -59,7 +55,6 @@ namespace UnityEngine {
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.p == null || transform.p.gameObject.activeInHierarchy);
 		internal bool Live => !isAsset && !destroyed && activeInHierarchy;
-		public bool CompareTag(string t) => tag == t;
 		public void SetActive(bool v) { if (active == v) return; active = v; SyncTree(); }
 		internal void SyncTree() {
 			foreach (var c in comps.ToArray()) c.Sync();
@@ -86,7 +81,6 @@ namespace UnityEngine {
 			return c;
 		}
 		public T GetComponent<T>() { foreach (var c in comps) if (c is T t && !c.destroyed) return t; return default; }
-		public Component GetComponent(Type type) => comps.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 		public T[] GetComponents<T>() => comps.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
@@ -97,10 +91,6 @@ namespace UnityEngine {
 		void Collect<T>(List<T> list, bool inactive) {
 			list.AddRange(GetComponents<T>());
 			foreach (var ch in transform.kids) if (inactive || ch.gameObject.activeSelf) ch.gameObject.Collect(list, inactive);
-		}
-		public T GetComponentInParent<T>() {
-			for (var t = transform; t != null; t = t.p) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default;
 		}
 		public void SendMessage(string methodName) => Send(methodName, false, null);
 		public void SendMessage(string methodName, object value) => Send(methodName, true, value);
@@ -123,7 +113,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => Host.objects.FirstOrDefault(g => g.tag == tag && g.Live);
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 	}
 
 	public class Component : Object {
@@ -133,13 +122,9 @@ namespace UnityEngine {
 		public Transform transform => go?.transform;
 		public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
 		public string tag { get => go?.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go != null && go.tag == t;
 		public T GetComponent<T>() => go != null ? go.GetComponent<T>() : default;
-		public Component GetComponent(Type type) => go?.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		internal virtual bool SelfEnabled => true;
@@ -167,17 +152,12 @@ namespace UnityEngine {
 	public class Behaviour : Component {
 		internal bool en = true;
 		public bool enabled { get => en; set { if (en == value) return; en = value; Sync(); } }
-		public bool isActiveAndEnabled => on;
 		internal override bool SelfEnabled => en;
 	}
 
 	public class MonoBehaviour : Behaviour {
-		public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Inv { mb = this, method = methodName, due = Time.t + time, repeat = -1 });
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.invokes.Add(new Host.Inv { mb = this, method = methodName, due = Time.t + time, repeat = repeatRate });
-		public void CancelInvoke() => Host.invokes.RemoveAll(i => i.mb == (object)this);
+		public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Inv { mb = this, method = methodName, due = Time.t + time });
 		public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.mb == (object)this && i.method == methodName);
-		public bool IsInvoking() => Host.invokes.Any(i => i.mb == (object)this);
-		public bool IsInvoking(string methodName) => Host.invokes.Any(i => i.mb == (object)this && i.method == methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (go == null || !go.Live) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
 			var co = new Coroutine { owner = this };
@@ -186,13 +166,10 @@ namespace UnityEngine {
 			co.Advance();
 			return co;
 		}
-		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		public void StopAllCoroutines() => Host.StopCoroutines(this);
 	}
 
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -256,14 +233,11 @@ namespace UnityEngine {
 		public Vector3 localPosition { get => lp; set => lp = value; }
 		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
-		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
+		public Vector3 localEulerAngles { get => lr.eulerAngles; }
 		public Vector3 position { get => p == null ? lp : p.TransformPoint(lp); set => lp = p == null ? value : p.InverseTransformPoint(value); }
 		public Quaternion rotation { get => p == null ? lr : p.rotation * lr; set => lr = p == null ? value : Quaternion.Inverse(p.rotation) * value; }
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles { get => rotation.eulerAngles; }
 		public Vector3 lossyScale => p == null ? ls : Vector3.Scale(p.lossyScale, ls);
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 TransformPoint(Vector3 v) { var r = lp + lr * Vector3.Scale(ls, v); return p == null ? r : p.TransformPoint(r); }
 		public Vector3 InverseTransformPoint(Vector3 v) {
 			if (p != null) v = p.InverseTransformPoint(v);
@@ -275,7 +249,6 @@ namespace UnityEngine {
 		public void Rotate(Vector3 eulers) => lr = lr * Quaternion.Euler(eulers);
 
 		public Transform parent { get => p; set => SetParent(value, true); }
-		public void SetParent(Transform parent) => SetParent(parent, true);
 		public void SetParent(Transform parent, bool worldPositionStays) {
 			Vector3 wp = position, wsc = lossyScale; Quaternion wr = rotation;
 			p?.kids.Remove(this);
@@ -286,7 +259,6 @@ namespace UnityEngine {
 			if (p != null && p.go.isAsset != go.isAsset) go.SetAsset(p.go.isAsset);
 			else go.SyncTree();
 		}
-		public Transform root => p == null ? this : p.root;
 		public int childCount => kids.Count;
 		public Transform GetChild(int index) => kids[index];
 		public IEnumerator GetEnumerator() => kids.ToList().GetEnumerator();

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public static class Host {
-		internal class Inv { public MonoBehaviour mb; public string method; public double due; public float repeat; }
+		internal class Inv { public MonoBehaviour mb; public string method; public double due; }
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Inv> invokes = new List<Inv>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -32,10 +32,9 @@ namespace UnityEngine {
 			return g;
 		}
 		public static void Register(string resourcesPath, GameObject prefab) => registry[resourcesPath] = prefab;
-		public static void Register(string resourcesPath, Object asset) => registry[resourcesPath] = asset;
 		public static void Press(KeyCode key) => Input.pendingKeys.Add(key);
-		public static void MouseDown(int button) { Input.pendingDown.Add(button); Input.held.Add(button); }
-		public static void MouseUp(int button) { Input.pendingUp.Add(button); Input.held.Remove(button); }
+		public static void MouseDown(int button) { Input.pendingDown.Add(button); }
+		public static void MouseUp(int button) { Input.pendingUp.Add(button); }
 		public static void Type(string text) => typed = text;
 		public static void Click(string label) => clicks.Add(label);
 
@@ -56,7 +55,7 @@ namespace UnityEngine {
 			foreach (var c in SceneComponents(true).ToList()) if (!c.destroyed && c.on) c.Tick(Time.deltaTime);
 			foreach (var inv in invokes.ToList()) {
 				if (inv.due > Time.t + 1e-5 || !invokes.Contains(inv)) continue;
-				if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (inv.mb.destroyed) { invokes.Remove(inv); continue; }
 				var m = Messages.Find(inv.mb.GetType(), inv.method, 0);
 				if (m == null || m.GetParameters().Length != 0) Debug.LogError("Trying to Invoke method: " + inv.mb.GetType().Name + "." + inv.method + " couldn't be called.");

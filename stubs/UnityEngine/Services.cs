@@ -12,32 +12,28 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine {
 	public static class Time {
-		internal static double t, ut, rt;
+		internal static double t;
 		public static float time => (float)t;
-		public static float unscaledTime => (float)ut;
-		public static float realtimeSinceStartup => (float)rt;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime { get; } = 0.02f;
 		public static float timeScale { get; set; } = 1;
 		public static int frameCount { get; private set; }
 		internal static void Advance(float dt) {
-			unscaledDeltaTime = dt; deltaTime = dt * timeScale;
-			t += deltaTime; ut += dt; rt += dt; frameCount++;
+			deltaTime = dt * timeScale;
+			t += deltaTime; frameCount++;
 		}
-		internal static void Reset() { t = ut = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { t = 0; deltaTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
 	public static class Debug {
 		public static void Log(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
 		public static void LogWarning(object message) => Console.Out.WriteLine("WARNING: " + message);
 		public static void LogError(object message) => Console.Out.WriteLine("ERROR: " + message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void LogException(Exception e) => LogError(e);
 	}
 
 	public static class PlayerPrefs {
-		class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, float> floats { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
+		class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
 		static Store s;
 		static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 		static Store S {
@@ -47,29 +43,25 @@ namespace UnityEngine {
 				return s ??= new Store();
 			}
 		}
-		static void Set<T>(Dictionary<string, T> d, string key, T v) { S.ints.Remove(key); s.floats.Remove(key); s.strings.Remove(key); d[key] = v; Save(); }
+		static void Set<T>(Dictionary<string, T> d, string key, T v) { S.ints.Remove(key); s.strings.Remove(key); d[key] = v; Save(); }
 		public static void SetInt(string key, int v) => Set(S.ints, key, v);
-		public static void SetFloat(string key, float v) => Set(S.floats, key, v);
 		public static void SetString(string key, string v) => Set(S.strings, key, v ?? "");
 		public static int GetInt(string key, int def = 0) => S.ints.TryGetValue(key, out var v) ? v : def;
-		public static float GetFloat(string key, float def = 0) => S.floats.TryGetValue(key, out var v) ? v : def;
 		public static string GetString(string key, string def = "") => S.strings.TryGetValue(key, out var v) ? v : def;
-		public static bool HasKey(string key) => S.ints.ContainsKey(key) || s.floats.ContainsKey(key) || s.strings.ContainsKey(key);
-		public static void DeleteKey(string key) { S.ints.Remove(key); s.floats.Remove(key); s.strings.Remove(key); Save(); }
+		public static bool HasKey(string key) => S.ints.ContainsKey(key) || s.strings.ContainsKey(key);
+		public static void DeleteKey(string key) { S.ints.Remove(key); s.strings.Remove(key); Save(); }
 		public static void DeleteAll() { s = new Store(); Save(); }
 		public static void Save() => System.IO.File.WriteAllText(File, JsonSerializer.Serialize(S));
 	}
 
 	public class TextAsset : Object {
 		public string text { get; }
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text; }
 	}
 	public class Sprite : Object { }
 
 	public static class Resources {
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path) => Load(path, typeof(Object));
 		public static Object Load(string path, Type type) {
 			if (Host.registry.TryGetValue(path, out var o) && type.IsInstanceOfType(o)) return o;
 			if (type != typeof(Object) && type != typeof(TextAsset) && type != typeof(Sprite)) return null;
@@ -84,53 +76,44 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323, Mouse1 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input {
-		internal static HashSet<KeyCode> pendingKeys = new(), keysDown = new(), keysUp = new(), lastKeys = new();
-		internal static HashSet<int> pendingDown = new(), pendingUp = new(), down = new(), up = new(), held = new();
-		static readonly Dictionary<string, float> axes = new();
+		internal static HashSet<KeyCode> pendingKeys = new(), keysDown = new();
+		internal static HashSet<int> pendingDown = new(), pendingUp = new(), down = new(), up = new();
 		public static Vector3 acceleration { get; set; }
-		public static Vector3 mousePosition { get; set; }
-		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
-		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
+		public static float GetAxis(string axisName) => 0;
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 		public static bool GetMouseButtonDown(int button) => down.Contains(button);
 		public static bool GetMouseButtonUp(int button) => up.Contains(button);
-		public static bool GetMouseButton(int button) => held.Contains(button) || down.Contains(button);
 		internal static void BeginFrame() {
-			keysUp = lastKeys; keysDown = pendingKeys; pendingKeys = new(); lastKeys = new();
+			keysDown = pendingKeys; pendingKeys = new();
 			(down, pendingDown) = (pendingDown, down); (up, pendingUp) = (pendingUp, up);
 		}
-		internal static void EndFrame() { down.Clear(); up.Clear(); keysUp.Clear(); lastKeys = keysDown; keysDown = new(); }
+		internal static void EndFrame() { down.Clear(); up.Clear(); keysDown = new(); }
 		internal static void Reset() {
-			foreach (var s in new[] { pendingKeys, keysDown, keysUp, lastKeys }) s.Clear();
-			foreach (var s in new[] { pendingDown, pendingUp, down, up, held }) s.Clear();
-			axes.Clear(); acceleration = mousePosition = Vector3.zero;
+			foreach (var s in new[] { pendingKeys, keysDown }) s.Clear();
+			foreach (var s in new[] { pendingDown, pendingUp, down, up }) s.Clear();
+			acceleration = Vector3.zero;
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum RuntimePlatform { WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application {
 		public static string loadedLevelName { get; internal set; } = "";
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
 		public static string persistentDataPath { get { var p = Path.Combine(AppContext.BaseDirectory, "persistent"); Directory.CreateDirectory(p); return p; } }
-		public static void Quit() => Debug.Log("Application.Quit");
 	}
 
 	public static class Screen {
-		public static int width { get; set; } = 720;
-		public static int height { get; set; } = 1280;
+		public static int width { get; } = 720;
+		public static int height { get; } = 1280;
 	}
 
 	public static class GUILayout {
 		public static string TextField(string text) { var r = Host.typed ?? text; Host.typed = null; return r; }
 		public static bool Button(string text) => Host.clicks.Remove(text);
-		public static void Label(string text) { }
 	}
 
 	public static class JsonUtility {
@@ -151,7 +134,6 @@ namespace UnityEngine {
 		}
 		public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 		public static object FromJson(string json, Type type) => FromNode(JsonNode.Parse(json), type, null);
-		public static void FromJsonOverwrite(string json, object objectToOverwrite) => FromNode(JsonNode.Parse(json), objectToOverwrite.GetType(), objectToOverwrite);
 		static object FromNode(JsonNode n, Type t, object into) {
 			if (n == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
 			if (t.IsEnum) return Enum.ToObject(t, n.Deserialize<long>());
@@ -169,9 +151,9 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	public sealed class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	public sealed class ContextMenu : Attribute { public readonly string menuItem; public ContextMenu(string itemName) { menuItem = itemName; } }
+	public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+	public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 	public sealed class ExecuteInEditMode : Attribute { }
 
 	// The Android SDK class "AD" that AD.Call reaches; it records each call and answers "pay" (unpaid by default).
@@ -179,8 +161,7 @@ namespace UnityEngine {
 		public static readonly List<string> Calls = new List<string>();
 		static bool payPaid;
 		public static void AnswerNextPayPaid(bool paid = true) => payPaid = paid;
-		public readonly string className;
-		public AndroidJavaClass(string className) { this.className = className; }
+		public AndroidJavaClass(string className) { }
 		public void CallStatic(string methodName, params object[] args) {
 			Calls.Add(args != null && args.Length > 0 ? methodName + ":" + string.Join(",", args) : methodName);
 			if (methodName != "pay") return;
@@ -193,11 +174,7 @@ namespace UnityEngine {
 	// Leaderboards: no player is signed in, so every report fails.
 	public static class Social {
 		public static readonly List<string> Reports = new List<string>();
-		public static LocalUser localUser { get; } = new LocalUser();
 		public static void ReportScore(long score, string board, Action<bool> callback) { Reports.Add(board + ":" + score); callback?.Invoke(false); }
-	}
-	public class LocalUser {
-		public bool authenticated => false;
 	}
 }
 
@@ -206,5 +183,5 @@ namespace UnityEngine.Purchasing {
 	public interface IExtensionProvider { }
 	public class Product { }
 	public class PurchaseEventArgs { }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+	public enum PurchaseFailureReason { }
 }
