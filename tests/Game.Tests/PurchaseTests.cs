@@ -201,8 +201,7 @@ public class PurchaseTests : GameTest
         Assert.True(PlayerSystem.Instance.isWuXianTi);
         Assert.Equal(6, TiliManager.Instance.CurTili);
         ui.Use100();
-        Assert.Null(UI_NoEnoughM.Instance);
-        Assert.Equal(6, TiliManager.Instance.CurTili);
+        Assert.Equal((2900, 6), (M.Gold, TiliManager.Instance.CurTili));
         ui.Hide();
         Host.Run(0.2f);
         Assert.True(ui == null);
