@@ -326,11 +326,11 @@ public class AD:MonoBehaviour {
 		if (isPause == true)
 		{
 			Debug.Log("游戏暂停 一切停止");
-			AppResume();
 		}
 		else
 		{
 			Debug.Log("游戏开始  万物生机");
+			AppResume();
 		}
 	}
 

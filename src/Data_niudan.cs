@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// One capsule prize row. It is built with new from the CSV parser, not attached as a component.
 /// </summary>
-public class Data_niudan : MonoBehaviour {
+public class Data_niudan {
 
 	public Data_niudan(string[] p)
     {

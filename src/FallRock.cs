@@ -56,7 +56,7 @@ public class FallRock : MonoBehaviour
     void OnTriggerExit2D(Collider2D col)
     {
         // Little rocks keep spawning after the climber leaves the trigger; only big rocks stop.
-        if (!littleRock)
+        if (!littleRock && col.gameObject.tag == "Me")
         {
             i = false;
         }

@@ -77,7 +77,7 @@ public class LockRock : MonoBehaviour
         
         GameObject me = GameUlti.GetMeInLevel();
         // The bar only shows if a collision happens while the climber is below the rock.
-        if (me.transform.position.y < transform.position.y)
+        if (me != null && me.transform.position.y < transform.position.y)
         {
             showUI = true;
         }

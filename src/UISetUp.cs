@@ -129,7 +129,7 @@ public class UISetUp : MonoBehaviour {
             string text = "UpgradeOut";
             AnimationState state = component[text];
             component.Play(text);
-            UnityEngine.Object.Destroy(base.gameObject, state.time);
+            UnityEngine.Object.Destroy(base.gameObject, state.length);
         }
 
         // The callback runs right away, before the delayed destroy has taken effect.

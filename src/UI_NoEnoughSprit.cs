@@ -96,8 +96,9 @@ public class UI_NoEnoughSprit : MonoBehaviour{
 		PayNumLabel.text = PayNum.ToString();
 	}
 	/// <summary>
-	/// Asks to spend 10 Dim. If the stamp has passed, it moves "timeDay" 3 hours ahead, runs
-	/// ifPayThenDo and onCancel, then closes. Otherwise the pop-up stays with NoButton hidden.
+	/// Asks to spend 10 Dim. If the stamp has passed, it moves "timeDay" 3 hours ahead, takes the
+	/// 10 Dim, runs ifPayThenDo and onCancel, then closes. Otherwise the pop-up stays with NoButton
+	/// hidden and nothing is taken.
 	/// </summary>
 	public void onPlayAD()
 	{
@@ -114,6 +115,7 @@ public class UI_NoEnoughSprit : MonoBehaviour{
 			if(intTaim > PlayerPrefs.GetInt("timeDay"))
 			{
 				PlayerPrefs.SetInt("timeDay",intTaim+3);
+				PlayerSystem.Instance.moneySys.AddMoney(MoneySystem.MoneyType.Dim,-10);
 				if(ifPayThenDo!=null)
 				{
 					Debug.Log("StartStartStartStartStartStartStartStartStartStart   onPlayAD");
@@ -134,11 +136,9 @@ public class UI_NoEnoughSprit : MonoBehaviour{
 		};
 		
 		System.Action callback = ()=>{MoneySystem msys = PlayerSystem.Instance.moneySys;
-        // The 10 Dim are taken before openEgg checks the time. If fewer than 10, the store opens
-        // and the pop-up stays.
+        // openEgg takes the 10 Dim only once the stamp has passed. If fewer than 10, the store
+        // opens and the pop-up stays.
         if( msys.GetMoney( MoneySystem.MoneyType.Dim )>= 10 ){
-            msys.AddMoney(MoneySystem.MoneyType.Dim,-10);
-            
 			openEgg();
         }
         else{

@@ -44,9 +44,9 @@ public class UI_QuestMissionManager : MonoBehaviour {
 			go.transform.localScale    = Vector3.one;
 			var ui_missionManager      = go.GetComponent<UI_QuestMissionManager>();
             Instance = ui_missionManager;
+            Instance.isChengjiu = ischengjiu;
+            Instance.Refresh();
         }
-        Instance.isChengjiu = ischengjiu;
-        Instance.Refresh();
     }
 
     void Refresh()
@@ -72,7 +72,7 @@ public class UI_QuestMissionManager : MonoBehaviour {
         {
             for (int i = missionItem.Length -1 ; i >= 0; i--)
             {
-                Destroy(missionItem[i]);
+                Destroy(missionItem[i].gameObject);
             }
             missionItem = null;
         }
@@ -217,7 +217,7 @@ public class UI_QuestMissionManager : MonoBehaviour {
             resetcount++;
 
             finishAction = new System.Action[3];
-            for (int i = 0; i < missionItem.Length; ++i)
+            for (int i = 0; missionItem != null && i < missionItem.Length; ++i)
             {
                 if (missionItem[i].data_.CanFinish())
                 {

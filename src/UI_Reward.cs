@@ -17,6 +17,8 @@ public class UI_Reward : MonoBehaviour {
             label_num.enabled = false;
             return;
         }
+        sprite_icon.enabled = true;
+        label_num.enabled = true;
         sprite_icon.spriteName = reward.GetIcon();
         label_num.text = reward.num.ToString() ;
     }

@@ -309,10 +309,14 @@ public class LevelTests : LevelPlayTest
         L.Climb(1);
         Step(2);
         Assert.Equal(2, Count<EdgeCollider2D>());
+        f.SendMessage("OnTriggerExit2D", One<EdgeCollider2D>());
+        L.Climb(1);
+        Step(2);
+        Assert.Equal(3, Count<EdgeCollider2D>());
         Send(f.gameObject, "OnTriggerExit2D");
         L.Climb(1);
         Step(2);
-        Assert.Equal(2, Count<EdgeCollider2D>());
+        Assert.Equal(3, Count<EdgeCollider2D>());
     }
 
     [Fact]

@@ -306,6 +306,7 @@ public class PurchaseTests : GameTest
         Assert.False(second.transform.Find("NoButton").gameObject.activeSelf);
         Assert.Equal(-57f, second.transform.Find("StoreButton").localPosition.y);
         Assert.Equal(1, opened);
+        Assert.Equal(90, M.Dim);
         second.No();
         Host.Step();
         // three hours later

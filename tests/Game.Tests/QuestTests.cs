@@ -33,6 +33,8 @@ public class QuestTests : GameTest
     public void J15_QuestPanel()
     {
         var l = StartLevel();
+        UI_QuestMissionManager.ShowQuestPanel(null);
+        Assert.Null(UI_QuestMissionManager.Instance);
         UI_QuestMissionManager.ShowQuestPanel(l.uiRoot.transform);
         Host.Run(0.5f);
         var rows = Rows(l);
@@ -142,10 +144,17 @@ public class QuestTests : GameTest
     public void QuestPanel_Achievements()
     {
         var l = StartLevel();
+        UI_QuestMissionManager.ShowQuestPanel(l.uiRoot.transform);
         UI_QuestMissionManager.ShowQuestPanel(l.uiRoot.transform, true);
-        var rows = l.uiRoot.GetComponentsInChildren<UI_Quest_chengjiu>().Where(r => r.enabled).ToArray();
+        UI_QuestMissionManager.Instance.SendMessage("Refresh");
+        Host.Step();
+        var rows = l.uiRoot.GetComponentsInChildren<UI_Quest_chengjiu>();
         Assert.Equal(Data_Util.ChengJiuIDs, rows.Select(r => r.id));
         Assert.Equal("任务大师:完成10个任务", rows[0].GetComponent<UI_Quest_Mission>().label_missiontip.text);
+        Tap();
+        while (l.levelManager.gameState == (int)LevelManager.State.Playing) { l.Climb(0.5f); Host.Step(); }
+        Host.Run(6f);
+        Assert.Equal((int)LevelManager.State.LevelComplete, l.levelManager.gameState);
     }
 
     [Fact]
