@@ -18,24 +18,24 @@ public class UISetUp : MonoBehaviour {
 
     public static UISetUp GetOrCreateInstance() {
         if (_instance == null) {
-            GameObject gameObject = Resources.Load<GameObject>("SetUp");
-            if (gameObject)
+            GameObject prefab = Resources.Load<GameObject>("SetUp");
+            if (prefab)
             {
-                GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-                GameObject gameObject3 = GameObject.Find("UI Root");
-                gameObject2.transform.parent = gameObject3.transform;
-                gameObject2.transform.localScale = Vector3.one;
-                if (gameObject2)
+                GameObject obj = Instantiate(prefab);
+                GameObject uiRoot = GameObject.Find("UI Root");
+                obj.transform.parent = uiRoot.transform;
+                obj.transform.localScale = Vector3.one;
+                if (obj)
                 {
-                    _instance = gameObject2.GetComponent<UISetUp>();
+                    _instance = obj.GetComponent<UISetUp>();
                 }
                 // Outside "Main_level" the panel takes the UI Root layer and is scaled 1.5x and
                 // centered; in that level it keeps the prefab's layer and position.
                 if (!Application.loadedLevelName.Equals("Main_level"))
                 {
-                    NGUITools.SetLayer(gameObject2, gameObject3.layer);
-                    gameObject2.transform.localScale = new Vector3(1.5f, 1.5f, 0);
-                    gameObject2.transform.localPosition = Vector3.zero;
+                    NGUITools.SetLayer(obj, uiRoot.layer);
+                    obj.transform.localScale = new Vector3(1.5f, 1.5f, 0);
+                    obj.transform.localPosition = Vector3.zero;
                 }
             }
             else
@@ -58,7 +58,7 @@ public class UISetUp : MonoBehaviour {
             this.soundOff.SetActive(false);
         }
 
-        if ((bool)this.soundbutton) {
+        if (this.soundbutton) {
             // Listeners are added once per instance; a new panel is instantiated each time, so
             // handlers don't stack.
             UIEventListener.Get(this.soundbutton).onClick += OnClickSound;
@@ -67,7 +67,7 @@ public class UISetUp : MonoBehaviour {
             Debug.LogError("请指派声音按钮");
         }
 
-        if ((bool)this.backbutton) {
+        if (this.backbutton) {
             UIEventListener.Get(this.backbutton).onClick += OnClickBack;
         }
         else {
@@ -121,15 +121,15 @@ public class UISetUp : MonoBehaviour {
     void OnClickBack(GameObject go) {
         // AD.SettingEnd pairs with AD.SettingStart in Start.
         AD.SettingEnd();
-        Animation component = base.GetComponent<Animation>();
-        if (component == null) {
+        Animation anim = GetComponent<Animation>();
+        if (anim == null) {
             Debug.LogError("SetUp界面上应该有一个animation组建");
         }
         else {
-            string text = "UpgradeOut";
-            AnimationState state = component[text];
-            component.Play(text);
-            UnityEngine.Object.Destroy(base.gameObject, state.length);
+            string clipName = "UpgradeOut";
+            AnimationState state = anim[clipName];
+            anim.Play(clipName);
+            Destroy(gameObject, state.length);
         }
 
         // The callback runs right away, before the delayed destroy has taken effect.
@@ -139,8 +139,6 @@ public class UISetUp : MonoBehaviour {
     }
 
     void OnClickSound(GameObject go) {
-        float num = AudioListener.volume;
-        int hh = 1111;
         // Volume toggles between exactly 0 and 1; "audioOffOn" is stored as 1 for muted and 0 for
         // sound on.
         if (AudioListener.volume == 0f) {
@@ -148,14 +146,12 @@ public class UISetUp : MonoBehaviour {
             this.soundOff.SetActive(false);
             AudioListener.volume = 1f;
             PlayerPrefs.SetInt("audioOffOn",0);
-            hh = PlayerPrefs.GetInt("audioOffOn");
         }
         else {
             this.soundOn.SetActive(false);
             this.soundOff.SetActive(true);
             AudioListener.volume = 0f;
             PlayerPrefs.SetInt("audioOffOn", 1);
-            hh = PlayerPrefs.GetInt("audioOffOn");
         }
     }
 
