@@ -27,8 +27,7 @@ public class CloneMe : MonoBehaviour {
 		for(int i= 0;i<num;i++)
 		{
 			ClonedMe = 
-				Instantiate(me, transform.position, Quaternion.identity)
-					as Me;
+				Instantiate(me, transform.position, Quaternion.identity);
 		}
 	}
 }

@@ -33,9 +33,8 @@ public class Data_record {
 			if(value > bestRunMeterClassic)
 			{
 				MaxScore MSm = new MaxScore();
-				// The new best goes to MaxScore before it is stored here, as a long: 1234 becomes
-				// 1234L.
-				MSm.AddGameCenterPaiHang(long.Parse(value.ToString()));
+				// The new best goes to MaxScore before it is stored here.
+				MSm.AddGameCenterPaiHang(value);
 				bestRunMeterClassic = value;
 				PlayerPrefs.SetInt("Data_recordbestRunMeterClassic", bestRunMeterClassic);
 			}

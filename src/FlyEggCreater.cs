@@ -43,7 +43,7 @@ public class FlyEggCreater : MonoBehaviour
                     GameObject tmpObj= Resources.Load<GameObject>(path);
                     if(tmpObj != null)
                     {
-                        egg = GameObject.Instantiate(tmpObj) as GameObject;
+                        egg = GameObject.Instantiate(tmpObj);
                      }
 
                 }

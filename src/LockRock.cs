@@ -94,13 +94,13 @@ public class LockRock : MonoBehaviour
             GameObject tmpObj = Resources.Load<GameObject>("GoldNum");
             if (tmpObj)
             {
-                var goldNum = GameObject.Instantiate(tmpObj) as GameObject;
+                var goldNum = GameObject.Instantiate(tmpObj);
                 goldNum.transform.position = transform.position;
                 goldNum.SendMessage("Init", goldCount);
                 Destroy(goldNum, 2);
             }
 
-            GameObject goldeffObj = GameObject.Instantiate(goldeffprefab) as GameObject;
+            GameObject goldeffObj = GameObject.Instantiate(goldeffprefab);
             goldeffObj.GetComponentInChildren<ParticleSystem>().emissionRate = goldCount * 20;
             goldeffObj.transform.position = transform.position;
 			nowTime = 0;

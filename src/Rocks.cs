@@ -62,7 +62,7 @@ public class Rocks : MonoBehaviour
                     var ride = Data_Util.GetRide("3");
                     me.bug3RockCount--;
                     // Remaining charges over the total for the ride level; e.g. 2 of 5 gives 0.4.
-                    me.bugdata.rate = ((float)me.bug3RockCount) / ((float)GameConfig.bug3_RockTimes[ride.curLv]);
+                    me.bugdata.rate = (float)me.bug3RockCount / GameConfig.bug3_RockTimes[ride.curLv];
                     GameSpeed.otherTimeScale = 0.8f;
                 }
                 else

@@ -104,7 +104,7 @@ public class TiliShow : MonoBehaviour
 
     void SetOneOutEgg()
     {
-        GameObject egg = GameObject.Instantiate(outEggAnm.gameObject, eggs[0].transform.position, Quaternion.identity) as GameObject;
+        GameObject egg = GameObject.Instantiate(outEggAnm.gameObject, eggs[0].transform.position, Quaternion.identity);
         Animation ani = egg.GetComponent<Animation>();
         // Jumps to the end of the clip, so the restored egg appears already landed.
         ani["fristFly"].time = ani["fristFly"].length;
@@ -118,7 +118,7 @@ public class TiliShow : MonoBehaviour
 
         // Slot 0 is the egg that flies out, so its sprite is hidden.
         eggs[0].GetComponent<SpriteRenderer>().enabled = false;
-        GameObject egg = GameObject.Instantiate(outEggAnm.gameObject, eggs[0].transform.position, Quaternion.identity) as GameObject;
+        GameObject egg = GameObject.Instantiate(outEggAnm.gameObject, eggs[0].transform.position, Quaternion.identity);
         outEgg = egg;
         haseggout = true;
         Animation ani = egg.GetComponent<Animation>();
@@ -173,7 +173,7 @@ public class TiliShow : MonoBehaviour
         istart = true;
         if (PlayerPrefs.HasKey("haseggout"))
         {
-            haseggout = PlayerPrefs.GetInt("haseggout") == 1 ? true : false;
+            haseggout = PlayerPrefs.GetInt("haseggout") == 1;
         }
 
         eggTime = transform.Find("/UI Root/eggTime").GetComponent<UISprite>();

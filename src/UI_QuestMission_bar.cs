@@ -24,7 +24,7 @@ public class UI_QuestMission_bar : MonoBehaviour {
         // A max of 0 shows an empty bar instead of dividing by zero.
         if (max != 0)
         {
-            v = (float)cur / (float)max;
+            v = (float)cur / max;
         }
 
         if (slider != null)

@@ -140,8 +140,8 @@ public class UI_Quest_Mission : MonoBehaviour {
             Data_QuestMission_NoHarm ch = data as Data_QuestMission_NoHarm;
             if (bar != null)
             {
-                int maxNohaem = (int)ch.GetMaxNoHarmRunmeter(); ;
-                int intNum   = (int)ch.GetNum();
+                int maxNohaem = (int)ch.GetMaxNoHarmRunmeter();
+                int intNum   = ch.GetNum();
                 bar.UpdateUI(maxNohaem, intNum, 0, true);
             }
         }
