@@ -10,7 +10,7 @@ public class EnergyUIShow : MonoBehaviour
 	IEnumerator Start ()
 	{
 	    yield return null;
-		const string KEY = "EnergyUITeach";
+		const string KEY = EnergyUITeach.KEY;
 		if(!PlayerPrefs.HasKey(KEY)){
 			gameObject.SetActive(false);
 		}else if(PlayerPrefs.GetInt(KEY).Equals(0)){

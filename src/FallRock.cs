@@ -66,9 +66,9 @@ public class FallRock : MonoBehaviour
     {
         // Random horizontal offset of up to ±6 around the spawn point, with z set to -1.6.
         Vector3 delV = new Vector3(Random.Range(-6.0f, 6.0f), 0, -1.6f);
-        // In level type 1 the little-rock gap comes from EndlessLuConfigSet and overwrites the
+        // In endless levels the little-rock gap comes from EndlessLuConfigSet and overwrites the
         // inspector value.
-        if (LevelManager.Instance != null && LevelManager.Instance.levelType == 1 && littleRock)
+        if (LevelManager.Instance != null && LevelManager.Instance.levelType == LevelType.endless && littleRock)
         {
             fallDetal = EndlessLuConfigSet.stoneDens;
         }

@@ -24,7 +24,7 @@ public class FlyEggCreater : MonoBehaviour
 
     void Update()
     {
-        if(LevelManager.Instance != null && LevelManager.Instance.gameState == 1 && !UIJump.IsCongci)
+        if(LevelManager.Instance != null && LevelManager.Instance.gameState == (int)LevelManager.State.Playing && !UIJump.IsCongci)
         {
             // Unity's null check also matches a spawned egg that has since been destroyed.
             if (egg == null)

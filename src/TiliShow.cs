@@ -244,8 +244,8 @@ void PaiXu()
         if (TiliManager.Instance == null)
             TiliManager.CreateInstance();
 
-        // At 6 the timer is moved off-screen.
-        if (TiliManager.Instance.CurTili == 6)
+        // At full stamina the timer is moved off-screen.
+        if (TiliManager.Instance.CurTili == TiliManager.MaxTili)
         {
             if (eggTime != null)
             {
@@ -263,8 +263,8 @@ void PaiXu()
             if (eggTime != null)
             {
                 eggTime.transform.position = GRM.instance.uiCam.ScreenToWorldPoint(GRM.instance.gameCam.WorldToScreenPoint(eggs[showegg].transform.position));
-                // Fill is 1 - remaining/100; e.g. 25 remaining gives 0.75.
-                eggTime.GetComponent<UISprite>().fillAmount = 1f - TiliManager.Instance.recoveryRemainTime / 100f;
+                // Fill is 1 - remaining/RecoverySeconds; e.g. 25 of 100 remaining gives 0.75.
+                eggTime.GetComponent<UISprite>().fillAmount = 1f - TiliManager.Instance.recoveryRemainTime / (float)TiliManager.RecoverySeconds;
             }
         }
 

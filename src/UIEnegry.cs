@@ -31,7 +31,7 @@ public class UIEnegry : MonoBehaviour
         float eg = GameCenter.instance.nowEnegry;
         float total = 100;
         // Energy is read on a 0..100 scale, e.g. 50 gives a fill of 0.5.
-        float egyPercent = eg / 100;
+        float egyPercent = eg / total;
         sprite_engry.fillAmount = egyPercent;
 
         if (numGO)

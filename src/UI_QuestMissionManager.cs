@@ -106,7 +106,7 @@ public class UI_QuestMissionManager : MonoBehaviour {
         }
         var mlist = rmm.endlessMissionDatas;
         
-        int misCnt = 3;
+        int misCnt = RandomMissionManager.MissionNum;
 
         if (missionItem == null)
         {
@@ -216,7 +216,7 @@ public class UI_QuestMissionManager : MonoBehaviour {
         {
             resetcount++;
 
-            finishAction = new System.Action[3];
+            finishAction = new System.Action[RandomMissionManager.MissionNum];
             for (int i = 0; missionItem != null && i < missionItem.Length; ++i)
             {
                 if (missionItem[i].data_.CanFinish())

@@ -225,7 +225,7 @@ public class UI_Quest_Mission : MonoBehaviour {
 
     string SaveKey1()
     {
-        return "RandomMissionManager";
+        return RandomMissionManager.KEY;
     }
     void GetReward()
     {

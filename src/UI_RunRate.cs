@@ -30,9 +30,9 @@ public class UI_RunRate : MonoBehaviour
             yield break;
         }
 
-        // Vertical distance between StartGame and End, times 0.51. Markers 600 units apart give
-        // 306.
-        total = Mathf.Abs(end.transform.position.y - gamestart.transform.position.y) * 0.51f;
+        // Vertical distance between StartGame and End in meters, 0.51 a unit. Markers 600 units
+        // apart give 306.
+        total = Mathf.Abs(end.transform.position.y - gamestart.transform.position.y) * LevelManager.MeterPerUnit;
     }
     void Update()
     {
