@@ -7,7 +7,7 @@ using UnityEngine;
 public class ChapterUIColor : MonoBehaviour {
 	public Color[] backColor;
 	public Transform dragPlane;
-	Material thisSprite;
+	Material thisMaterial;
 	SpringPanel SP;
 	float DTDis = 0;
 	float DragPos;
@@ -21,7 +21,7 @@ public class ChapterUIColor : MonoBehaviour {
 
 	void Awake()
 	{
-		thisSprite = GetComponent<Renderer>().material;
+		thisMaterial = GetComponent<Renderer>().material;
 		Flash = LFlash.GetComponent<TweenAlpha>();
 		DTDis = 300;
 		AS = GetComponent<AudioSource>();
@@ -37,44 +37,44 @@ public class ChapterUIColor : MonoBehaviour {
 		DragPos = dragPlane.localPosition.y-30;
 		if(DragPos > -DTDis*0.5 && DragPos < DTDis*0.5)
 		{
-			thisSprite.SetColor("_Color",backColor[0]);
+			thisMaterial.SetColor("_Color",backColor[0]);
 		}
 		if(DragPos > DTDis*0.5 && DragPos < DTDis*1.5)
 		{
-			thisSprite.SetColor("_Color",backColor[1]);
+			thisMaterial.SetColor("_Color",backColor[1]);
 		}
 		if(DragPos > DTDis*1.5 && DragPos < DTDis*2.5)
 		{
-			thisSprite.SetColor("_Color",backColor[2]);
+			thisMaterial.SetColor("_Color",backColor[2]);
 			// The cloud effect turns on in band 2 and off in band 3. Other bands leave it as it
 			// is.
 			coludEff.gameObject.SetActive(true);
 		}
 		if(DragPos > DTDis*2.5 && DragPos < DTDis*3.5)
 		{
-			thisSprite.SetColor("_Color",backColor[3]);
+			thisMaterial.SetColor("_Color",backColor[3]);
 			coludEff.gameObject.SetActive(false);
 		}
 		if(DragPos > DTDis*3.5 && DragPos < DTDis*4.5)
 		{
-			thisSprite.SetColor("_Color",backColor[4]);
+			thisMaterial.SetColor("_Color",backColor[4]);
 		}
 		if(DragPos > DTDis*4.5 && DragPos < DTDis*5.5)
 		{
-			thisSprite.SetColor("_Color",backColor[5]);
+			thisMaterial.SetColor("_Color",backColor[5]);
 		}
 		if(DragPos > DTDis*5.5 && DragPos < DTDis*6.5)
 		{
-			thisSprite.SetColor("_Color",backColor[6]);
+			thisMaterial.SetColor("_Color",backColor[6]);
 		}
 
 		// Compares against the material's colour so the flash and the sound fire once per change,
 		// not every frame.
-		if(!lastColor.Equals(thisSprite.GetColor("_Color")))
+		if(!lastColor.Equals(thisMaterial.GetColor("_Color")))
 		{
 			Flash.ResetToBeginning();
 			Flash.Play();
-			lastColor = thisSprite.GetColor("_Color");
+			lastColor = thisMaterial.GetColor("_Color");
 
 			AS.Play();
 		}

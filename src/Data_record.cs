@@ -32,9 +32,9 @@ public class Data_record {
 			// never goes down.
 			if(value > bestRunMeterClassic)
 			{
-				MaxScore MSm = new MaxScore();
+				MaxScore maxScore = new MaxScore();
 				// The new best goes to MaxScore before it is stored here.
-				MSm.AddGameCenterPaiHang(value);
+				maxScore.AddGameCenterPaiHang(value);
 				bestRunMeterClassic = value;
 				PlayerPrefs.SetInt("Data_recordbestRunMeterClassic", bestRunMeterClassic);
 			}

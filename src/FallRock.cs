@@ -13,7 +13,7 @@ public class FallRock : MonoBehaviour
     float lastPos;
     Transform cam;
     Transform fallRockPos;
-    bool i = false;
+    bool isSpawning = false;
     void Awake()
     {
         fallRockPos = transform.Find("/MainCamGroup/Cam/rockPos");
@@ -23,7 +23,7 @@ public class FallRock : MonoBehaviour
     }
     void Update()
     {
-		if(i)
+		if(isSpawning)
 		{
             // lastPos changes only when a rock spawns, so after the climber re-enters, the gap is
             // still measured from the last spawn.
@@ -44,7 +44,7 @@ public class FallRock : MonoBehaviour
     {
         if (col.gameObject.tag == "Me")
         {
-            i = true;
+            isSpawning = true;
             if (PlayerSystem.PlaySound)
             {
                 gameObject.GetComponent<AudioSource>().Play();
@@ -58,7 +58,7 @@ public class FallRock : MonoBehaviour
         // Little rocks keep spawning after the climber leaves the trigger; only big rocks stop.
         if (!littleRock && col.gameObject.tag == "Me")
         {
-            i = false;
+            isSpawning = false;
         }
         
     }

@@ -5,17 +5,17 @@ using UnityEngine;
 /// </summary>
 public class Gun : MonoBehaviour
 {
-    Transform childs;
+    Transform gun;
     public GameObject bullet;
     public float t1;
     bool isCreate = false;
-    float itime;
-    Transform child2;
+    float interval;
+    Transform gunLight;
     float timer;
     void Awake()
     {
-        childs = transform.Find("gun");
-        child2 =transform.Find("gun/gun1/light");
+        gun = transform.Find("gun");
+        gunLight =transform.Find("gun/gun1/light");
     }
     void OnTriggerStay2D(Collider2D col)
     {
@@ -29,9 +29,9 @@ public class Gun : MonoBehaviour
         if (isCreate)
         {
             timer += Time.deltaTime;
-            // itime starts at 0, so the first shot comes on the next Update. Each later interval
+            // interval starts at 0, so the first shot comes on the next Update. Each later interval
             // is random between t1 and 2*t1.
-            if (timer > itime)
+            if (timer > interval)
             {
                 Shout();
                 timer = 0;
@@ -41,9 +41,9 @@ public class Gun : MonoBehaviour
     [ContextMenu("测试发射炮弹")]
     void Shout()
     {
-        itime = Random.Range(t1, t1 * 2);
+        interval = Random.Range(t1, t1 * 2);
         // The bullet spawns at the light and takes the gun's rotation, because FireBullet moves
         // along its local up axis.
-        Instantiate(bullet, child2.transform.position, childs.transform.rotation);
+        Instantiate(bullet, gunLight.transform.position, gun.transform.rotation);
     }
 }

@@ -14,7 +14,7 @@ public class LockRock : MonoBehaviour
     public Transform target;
 
     bool showUI = false;
-    bool i=false;
+    bool isTracking=false;
     public Transform spNum;
 
 	public Animation spAnm;
@@ -30,7 +30,7 @@ public class LockRock : MonoBehaviour
     {
         // Shared UI bar; it is hidden by moving it far off-screen (y 100 or 1000).
         target = GRM.instance.ui_jingdu;
-        i = true;
+        isTracking = true;
         showUI = false;
         spNum = GameObject.Find("/UI Root/Sprit/anm/EatNum").transform;
 		spAnm = GameObject.Find ("/UI Root/Sprit/anm").transform.GetComponent<Animation> ();
@@ -52,14 +52,14 @@ public class LockRock : MonoBehaviour
 		
         if (me!=null)
         {
-            // Once the climber passes above, the bar is hidden and i is cleared, so the bar stops
-            // following this rock.
-            if (me.transform.position.y > transform.position.y && i)
+            // Once the climber passes above, the bar is hidden and isTracking is cleared, so the bar
+            // stops following this rock.
+            if (me.transform.position.y > transform.position.y && isTracking)
             {
                 target.position = new Vector3(0, 100, 0);
-                i = false;
+                isTracking = false;
             }
-            if (showUI && i)
+            if (showUI && isTracking)
             {
                 // World to screen to UI-camera world, so the bar sits over the rock.
                 Vector3 pos = GRM.instance.gameCam.WorldToScreenPoint(transform.position);
@@ -118,7 +118,7 @@ public class LockRock : MonoBehaviour
 
                 GameCenter.JITUI2();
                 target.position = new Vector3(0f, 1000f, 0f);
-                i = false;
+                isTracking = false;
 
                 spNum.GetComponent<TweenScale>().ResetToBeginning();
                 spNum.GetComponent<TweenScale>().Play();

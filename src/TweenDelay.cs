@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class TweenDelay : MonoBehaviour {
-	private TweenPosition TS;
+	private TweenPosition TP;
 
 	private float dT;
 	public bool pos,rot;
@@ -10,11 +10,11 @@ public class TweenDelay : MonoBehaviour {
 		/// a full duration, the rotation delay up to a tenth.
 		/// </summary>
 		void Awake () {
-			TS = gameObject.GetComponent<TweenPosition>();
+			TP = gameObject.GetComponent<TweenPosition>();
 		if(pos)
 			{
-				dT = TS.duration;
-				TS.delay = Random.Range(0f,TS.duration);
+				dT = TP.duration;
+				TP.delay = Random.Range(0f,TP.duration);
 			}
 			if(rot)
 			{
